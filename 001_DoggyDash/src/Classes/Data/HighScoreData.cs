@@ -21,7 +21,7 @@ namespace DoggyDash.Classes.Data
             {
                 try
                 {
-                    var client = new RestClient("http://www.game-telemetry.example/");
+                    var client = new RestClient(ContentKeys.TelemetryUrl);
 
                     var request = new RestRequest($"api/telemetry/GetHighScore", Method.GET);
                     var result = client.Execute(request);

@@ -19,7 +19,7 @@ namespace DoggyDash.Classes.Data
                 {
                     try
                     {
-                        var client = new RestClient("http://www.game-telemetry.example/");
+                        var client = new RestClient(ContentKeys.TelemetryUrl);
 
                         var request = new RestRequest($"api/telemetry", Method.POST);
                         // Parameter names are what the web service reads, so renaming one changes

@@ -156,6 +156,7 @@ namespace DoggyDash.Classes.Menus
 
         private void PlayButtonPress(Button button)
         {
+            SoundEffectManager.TheSoundEffectManager.Play(eSoundEffect.UIButtonPress);
             // Resets before switching state so the first playing frame starts from a fresh game.
             DoggyDash.Me.ResetGame();
             DoggyDash.Me.GameState = DoggyDash.eGameStates.Playing;
@@ -163,6 +164,7 @@ namespace DoggyDash.Classes.Menus
 
         private void MuteButtonPress(Button button)
         {
+            SoundEffectManager.TheSoundEffectManager.Play(eSoundEffect.UIButtonPress);
             var soundEffectManagerObject = SoundEffectManager.TheSoundEffectManager;
             soundEffectManagerObject.Mute = !soundEffectManagerObject.Mute;
             // The button shows the unmute image while muted, so it always shows the action a press
@@ -180,6 +182,7 @@ namespace DoggyDash.Classes.Menus
 
         private void HelpButtonPress(Button button)
         {
+            SoundEffectManager.TheSoundEffectManager.Play(eSoundEffect.UIButtonPress);
             // Every help press toggles the panel, including the tenth-plus press that reveals the
             // GUID.
             _helpMenuPanel.Visible = !_helpMenuPanel.Visible;

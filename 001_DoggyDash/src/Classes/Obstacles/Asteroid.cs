@@ -29,6 +29,7 @@ namespace DoggyDash.Classes.Obstacles
             // Picks one of three texture slots at random; upper bound is exclusive so all three
             // can be chosen.
             ObstacleTexture = textures[DoggyDash.Random.Next(0, textures.Length)];
+            BrokenTexture = ObstacleTexture;
             base.LoadContent(content);
         }
 

@@ -45,6 +45,7 @@ namespace DoggyDash.Classes.Obstacles
                 BrokeTimer.Enabled = true;
                 ObstacleTexture = BrokenTexture;
             }
+            BrokeTimer.Update(gameTime);
             if (BrokeTimer.Tick)
             {
                 Dispose = true;

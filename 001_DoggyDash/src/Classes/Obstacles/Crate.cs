@@ -36,6 +36,7 @@ namespace DoggyDash.Classes.Obstacles
         public override void LoadContent(ContentManager content)
         {
             ObstacleTexture = content.Load<Texture2D>("GameObjects/Crate");
+            BrokenTexture = ObstacleTexture;
             base.LoadContent(content);
         }
 
