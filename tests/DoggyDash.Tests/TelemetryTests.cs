@@ -18,6 +18,8 @@ namespace DoggyDash.Tests
 
         public TelemetryTests()
         {
+            // Booting the game points telemetry at a closed port; boot it before pointing it here.
+            TestGame.Run(game => { });
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             ContentKeys.TelemetryUrl = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
