@@ -136,7 +136,7 @@ namespace DoggyDash
                     _overlayMenu.Update(gameTime);
                     if (Lives <= 0)
                     {
-                        EndRun();
+                        FinishRun();
                     }
                     break;
                 case eGameStates.ScoreMenu:
@@ -151,7 +151,7 @@ namespace DoggyDash
         /// <summary>
         /// Records the finished run, keeps a new personal best and shows the score screen.
         /// </summary>
-        private void EndRun()
+        private void FinishRun()
         {
             LatestPlaytime = _playTime;
             PlayThroughTelemetry.Score = Score;
