@@ -86,19 +86,18 @@ namespace DoggyDash.Classes
                     continue;
                 }
 
-                if (obstacle is GoldPickup)
-                {
-                    DoggyDash.Score += 5;
-                    telemetry.GoldenPickups++;
-                }
-                else if (obstacle is Pickup)
-                {
-                    DoggyDash.Score += 1;
-                    telemetry.Pickups++;
-                }
-
                 if (obstacle is Pickup)
                 {
+                    if (obstacle is GoldPickup)
+                    {
+                        DoggyDash.Score += 5;
+                        telemetry.GoldenPickups++;
+                    }
+                    else
+                    {
+                        DoggyDash.Score += 1;
+                        telemetry.Pickups++;
+                    }
                     SoundEffectManager.TheSoundEffectManager.Play(eSoundEffect.Pickup);
                     obstacle.Dispose = true;
                 }
