@@ -79,7 +79,7 @@ namespace DoggyDash
             fontHandler = new MobileFontHandler(Content, GraphicsDevice);
             _touchSupporter = new TouchSupporter();
             new SoundEffectManager();
-            _saveManager = new SaveManager(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DoggyDash", "save.txt"));
+            _saveManager = new SaveManager(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "DoggyDash", "save.txt"));
             PlayThroughTelemetry = new PlaythroughTelemetry();
 
             _world = new World();

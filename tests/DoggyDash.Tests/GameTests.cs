@@ -130,6 +130,11 @@ namespace DoggyDash.Tests
             var second = new SaveManager(path);
             Assert.Equal(first.PlayerGUID, second.PlayerGUID);
             Assert.Equal(7, second.TopScore);
+
+            // The game's own save is made under XDG_DATA_HOME even where that folder was missing.
+            TestGame.Run(game => { });
+            string gameSave = Path.Combine(Environment.GetEnvironmentVariable("XDG_DATA_HOME"), "DoggyDash", "save.txt");
+            Assert.Equal(DoggyDash._saveManager.PlayerGUID, File.ReadAllLines(gameSave)[0]);
         }
 
         internal static void EndRunWithACrate(TestGame game)

@@ -29,8 +29,8 @@ namespace DoggyDash.Tests
 
         static TestGame()
         {
-            // The save goes to a folder of the tests' own, and telemetry to a closed port.
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory().FullName);
+            // The save goes to a not-yet-made folder of the tests' own, and telemetry to a closed port.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Directory.CreateTempSubdirectory().FullName, "share"));
             ContentKeys.TelemetryUrl = "http://127.0.0.1:9/";
             new Thread(() =>
             {
