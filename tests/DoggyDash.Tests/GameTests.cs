@@ -54,6 +54,7 @@ namespace DoggyDash.Tests
                 Assert.Equal("Your Score: 3", Label(game, "_currentScoreLabel"));
                 Assert.False(game._scoreMenu.NewHighScore);
                 Assert.Equal(10, DoggyDash._saveManager.TopScore);
+                Assert.Equal(0, game.ResourcesKeptOver(10));
 
                 // The score menu ignores the finger that ended the run for a second.
                 game.Tap(PlayX, ButtonY);

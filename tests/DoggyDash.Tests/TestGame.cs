@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -86,6 +87,21 @@ namespace DoggyDash.Tests
                 Update(gameTime);
                 Draw(gameTime);
             }
+        }
+
+        /// <summary>
+        /// Steps the frames and counts the graphics resources made in them and not released.
+        /// </summary>
+        public int ResourcesKeptOver(int frames)
+        {
+            // Older resources left to the finalizer go first, so that none of them leave the
+            // device's list during these frames.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            var resources = Field<List<WeakReference>>(GraphicsDevice, "_resources");
+            int before = resources.Count;
+            Step(16, frames);
+            return resources.Count - before;
         }
 
         public static void Touch(TouchLocationState state, float x, float y)

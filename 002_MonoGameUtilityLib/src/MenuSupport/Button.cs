@@ -233,11 +233,15 @@ namespace MonoGameUtilityLib.MenuSupport
         }
 
         /// <summary>
-        /// Loads the textures based on colours and graphicsdevice settings.
+        /// Loads the textures based on colours and graphicsdevice settings, releasing the ones they
+        /// replace.
         /// </summary>
         /// <param name="graphicsDevice"></param>
         private void LoadTextures(GraphicsDevice graphicsDevice)
         {
+            _backgroundTexture?.Dispose();
+            _unselectedBorderTexture?.Dispose();
+            _selectedBorderTexture?.Dispose();
             _backgroundTexture = TextureSupport.CreateSinglePixelTexture(graphicsDevice, BackgroundColour);
 
             _unselectedBorderTexture = TextureSupport.CreateSinglePixelTexture(graphicsDevice, BorderColour);
@@ -358,9 +362,9 @@ namespace MonoGameUtilityLib.MenuSupport
         /// <param name="panel"></param>
         public void CenterOnPanel(Panel panel)
         {
-            // Only X changes. A panel at X 0 and 200 wide, with a 92-wide border area, gives
-            // Position.X 54.
-            this.Position = new Vector2(panel.Position.X + (panel.Size.X / 2) - (this.BorderArea.Width / 2), this.Position.Y);
+            // Only X changes. Centring Size centres the border area around it too, so a panel at X
+            // 0 and 200 wide, with an 80-wide button, gives Position.X 60.
+            this.Position = new Vector2(panel.Position.X + (panel.Size.X / 2) - (this.Size.X / 2), this.Position.Y);
         }
         /// <summary>
         /// CenterOnScreen only center on the width of the screen as all buttons have static height.
@@ -370,7 +374,7 @@ namespace MonoGameUtilityLib.MenuSupport
         {
             // ScreenWidth / 2 is integer division, so an odd width drops half a pixel: 801 gives
             // 400.
-            this.Position = new Vector2((ScreenWidth / 2) - (this.BorderArea.Width / 2), this.Position.Y);
+            this.Position = new Vector2((ScreenWidth / 2) - (this.Size.X / 2), this.Position.Y);
         }
         #endregion ------------
 

@@ -142,11 +142,13 @@ namespace MonoGameUtilityLib.MenuSupport
         }
 
         /// <summary>
-        /// Creates the panel textures from its colours.
+        /// Creates the panel textures from its colours, releasing the ones they replace.
         /// </summary>
         /// <param name="graphicsDevice"></param>
         private void LoadTextures(GraphicsDevice graphicsDevice)
         {
+            _backgroundTexture?.Dispose();
+            _borderTexture?.Dispose();
             _backgroundTexture = TextureSupport.CreateSinglePixelTexture(graphicsDevice, BackgroundColour);
 
             _borderTexture = TextureSupport.CreateSinglePixelTexture(graphicsDevice, BorderColour);
