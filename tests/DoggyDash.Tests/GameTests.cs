@@ -103,6 +103,15 @@ namespace DoggyDash.Tests
                 game.GameState = DoggyDash.eGameStates.MainMenu;
                 game._mainMenu = new MainMenu();
                 game._mainMenu.LoadContent(game.Content);
+                // The open help panel dims the screen without making a texture each frame.
+                game.Tap(HelpX, ButtonY);
+                Assert.True(TestGame.Field<CenterPanel>(game._mainMenu, "_helpMenuPanel").Visible);
+                Assert.Equal(0, game.ResourcesKeptOver(10));
+                var pixels = new Color[480 * 800];
+                game.GraphicsDevice.GetBackBufferData(pixels);
+                Assert.Equal(new Color(20, 55, 20), pixels[100 * 480 + 240]);
+                game.Tap(HelpX, ButtonY);
+
                 for (int i = 0; i < 15; i++)
                 {
                     game.Tap(HelpX, ButtonY);

@@ -20,6 +20,7 @@ namespace DoggyDash.Classes.Menus
 
         private Texture2D _helpMenuText;
         private CenterPanel _helpMenuPanel;
+        private Texture2D _backgroundScreenOverlay;
 
         private bool disableInputs;
         private FixedTimerFunction disableFunction;
@@ -67,6 +68,7 @@ namespace DoggyDash.Classes.Menus
 
             _helpMenuText = content.Load<Texture2D>("UI/help_text");
             _helpMenuPanel.Visible = false;
+            _backgroundScreenOverlay = MonoGameUtilityLib.GraphicsSupport.TextureSupport.CreateSinglePixelTexture(DoggyDash.graphics.GraphicsDevice, new Color(Color.Black, 128));
 
         }
 
@@ -140,7 +142,7 @@ namespace DoggyDash.Classes.Menus
             {
                 // Half-transparent black fills the screen behind the help panel to dim the
                 // buttons.
-                spriteBatch.Draw(MonoGameUtilityLib.GraphicsSupport.TextureSupport.CreateSinglePixelTexture(DoggyDash.graphics.GraphicsDevice, new Color(Color.Black, 128)),
+                spriteBatch.Draw(_backgroundScreenOverlay,
                                    new Rectangle(0, 0, DoggyDash.Camera.ScreenWidth, DoggyDash.Camera.ScreenHeight), Color.White);
                 _helpMenuPanel.Draw(spriteBatch);
                 spriteBatch.Draw(_helpMenuText, (Rectangle)_helpMenuPanel.Area, Color.White);

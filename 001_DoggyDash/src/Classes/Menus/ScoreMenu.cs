@@ -171,6 +171,7 @@ namespace DoggyDash.Classes.Menus
                     displayToggledRed = !displayToggledRed;
                     elapsedDisplayToggleTime = 0;
                 }
+                _displayPanel.BorderColour = displayToggledRed ? Color.Red : Color.Transparent;
 
                 _topOverallScore.Position = new Vector2(0, _newHighScoreLabel.Bottom + DoggyDash.fontHandler.MediumFontLineHeight);
                 _topOverallScore.CenterOnPanel(_displayPanel);
@@ -219,6 +220,9 @@ namespace DoggyDash.Classes.Menus
 
             // draw the main beige bit
             spriteBatch.Draw(_beigePanel, new Rectangle((int)_displayPanel.Position.X, (int)_displayPanel.Position.Y, (int)_displayPanel.Size.X, (int)_displayPanel.Size.Y), Color.White);
+            // Its background is transparent, so this adds only the border, which blinks on a new
+            // best.
+            _displayPanel.Draw(spriteBatch);
 
             _currentScoreLabel.Draw(spriteBatch);
             _highScoreLabel.Draw(spriteBatch);
