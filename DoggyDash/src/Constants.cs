@@ -15,7 +15,7 @@ namespace DoggyDash
         public const int GOLDEN_PICKUP_DROPSPEED = 600;
         public const int GOLDEN_PICKUP_MIN_SPAWN_TIME = 1000;
         /// <summary>
-        /// Golden pickup spawn interval range; the units are not stated here.
+        /// Golden pickup spawn interval range, in milliseconds.
         /// </summary>
         public const int GOLDEN_PICKUP_MAX_SPAWN_TIME = 8000;
 

@@ -52,7 +52,7 @@ namespace DoggyDash.Classes
             _spawnTimer = new FixedTimer(600, true);
             // Golden pickups come at a random gap of 1 to 8 seconds, independent of the regular
             // spawn timer.
-            _goldenSpawnTimer = new RandomTimer(1000,8000, true, DoggyDash.Random);
+            _goldenSpawnTimer = new RandomTimer(Constants.GOLDEN_PICKUP_MIN_SPAWN_TIME, Constants.GOLDEN_PICKUP_MAX_SPAWN_TIME, true, DoggyDash.Random);
             TargetDropSpeed = 275; 
         }
 
@@ -95,7 +95,7 @@ namespace DoggyDash.Classes
             // but a lower target is applied at once.
             if (TargetDropSpeed > _dropSpeed)
             {
-                DropSpeed += 15f * (float) gameTime.ElapsedGameTime.TotalSeconds;
+                DropSpeed += Constants.OBSTACLE_DROP_INCREASE_SPEED * (float) gameTime.ElapsedGameTime.TotalSeconds;
             }
             else if (TargetDropSpeed < _dropSpeed)
             {
@@ -192,8 +192,8 @@ namespace DoggyDash.Classes
             }
             else
             {
-                // A random X between 55 and 245 spans the same range the slipstream moves across.
-                newAsteroid.Position = new Vector2(DoggyDash.Random.Next(55, 245), newAsteroid.Position.Y);
+                // A random X between lanes 1 and 3 spans the same range the slipstream moves across.
+                newAsteroid.Position = new Vector2(DoggyDash.Random.Next(Constants.Lane1X, Constants.Lane3X), newAsteroid.Position.Y);
                 newAsteroid.TargetLane = DoggyDash.Random.Next(1,4);
             }
             return newAsteroid;

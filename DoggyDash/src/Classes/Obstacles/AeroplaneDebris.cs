@@ -51,15 +51,15 @@ namespace DoggyDash.Classes.Obstacles
             switch (_targetLane)
             {
                 case 1:
-                    // X of 55 and 245 are the left and right sweep ends; any other lane value is
+                    // Lanes 1 and 3 are the left and right sweep ends; any other lane value is
                     // treated as the left end.
-                    _targetXPos = 55;
+                    _targetXPos = Constants.Lane1X;
                     break;
                 case 3:
-                    _targetXPos = 245;
+                    _targetXPos = Constants.Lane3X;
                     break;
                 default:
-                    _targetXPos = 55;
+                    _targetXPos = Constants.Lane1X;
                     break;
             }
 

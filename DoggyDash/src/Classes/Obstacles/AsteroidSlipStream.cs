@@ -45,13 +45,13 @@ namespace DoggyDash.Classes.Obstacles
             switch (_targetLane)
             {
                 case 1:
-                    _targetXPos = 55;
+                    _targetXPos = Constants.Lane1X;
                     break;
                 case 3:
-                    _targetXPos = 245;
+                    _targetXPos = Constants.Lane3X;
                     break;
                 default:
-                    _targetXPos = 55;
+                    _targetXPos = Constants.Lane1X;
                     break;
             }
 

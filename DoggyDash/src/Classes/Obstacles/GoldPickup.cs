@@ -25,7 +25,7 @@ namespace DoggyDash.Classes.Obstacles
             : base()
         {
             // Writes the field directly because the Speed setter is a no-op.
-            _speed = 600;
+            _speed = Constants.GOLDEN_PICKUP_DROPSPEED;
             Size = new Vector2(50, 25);
 
             _particleEmitter = new SuperDogGoldenPickupEngine();
