@@ -66,7 +66,7 @@ namespace DoggyDash.Classes.Menus
 
             // Panel width is the score text width plus a medium line height on each side, so it
             // grows with the score's digits.
-            _containerPanel.Size = new Vector2(_scoreLbl.MeasureLabel().X + DoggyDash.fontHandler.MediumFontLineHeight * 2, _scoreLbl.Bottom - _containerPanel.Position.Y + DoggyDash.fontHandler.SmallFontLineHeight * 1.0f);
+            _containerPanel.Size = new Vector2(_scoreLbl.MeasureLabel().X + DoggyDash.fontHandler.MediumFontLineHeight * 2, _scoreLbl.Bottom - _containerPanel.Position.Y + DoggyDash.fontHandler.SmallFontLineHeight);
             // Exposed statically so other code can place things below the score panel.
             ScoreMenuBottom = _containerPanel.Bottom;
         }

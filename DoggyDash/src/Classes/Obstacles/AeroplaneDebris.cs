@@ -78,7 +78,7 @@ namespace DoggyDash.Classes.Obstacles
             float distanceToMove = (float)(velocity * gameTime.ElapsedGameTime.TotalSeconds);
 
             Position = new Vector2(Position.X + distanceToMove, Position.Y);
-            var distance = (float)_targetXPos - Position.X;
+            var distance = _targetXPos - Position.X;
             // Within one unit the debris snaps to the target and turns around; at 25 units per
             // second a frame moves well under that, so it cannot overshoot past the window.
             if (distance < 1f  && distance > -1f)

@@ -16,7 +16,7 @@ namespace DoggyDash.Classes.Obstacles
             Position = new Vector2(0, -200);
             // Random.Next() is a large integer, so this gives an arbitrary start angle rather than
             // one within a single turn.
-            Rotation = ((float)DoggyDash.Random.Next() * MathHelper.TwoPi);
+            Rotation = DoggyDash.Random.Next() * MathHelper.TwoPi;
         }
 
         public override void LoadContent(ContentManager content)

@@ -34,7 +34,7 @@ namespace DoggyDash.Classes.Obstacles
                 _targetLane = 3;
             }
 
-            Rotation = ((float)DoggyDash.Random.Next() * MathHelper.TwoPi);
+            Rotation = DoggyDash.Random.Next() * MathHelper.TwoPi;
 
         }
 
@@ -70,7 +70,7 @@ namespace DoggyDash.Classes.Obstacles
             float distanceToMove = (float)(velocity * gameTime.ElapsedGameTime.TotalSeconds);
 
             Position = new Vector2(Position.X + distanceToMove, Position.Y);
-            var distance = (float)_targetXPos - Position.X;
+            var distance = _targetXPos - Position.X;
             // At 100 units per second a frame over 20 ms moves more than two units, so the
             // asteroid can step past the one-unit window and then reverse toward the same target
             // on the next frame.
