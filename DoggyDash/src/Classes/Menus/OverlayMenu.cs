@@ -20,16 +20,16 @@ namespace DoggyDash.Classes.Menus
         public static float ScoreMenuBottom { get; private set; }
 
         private Panel _containerPanel;
-        ValueBouncer bouncer;
-        ValueBouncer bouncer2;
+        ValueBouncer _greenBouncer;
+        ValueBouncer _blueBouncer;
         private List<BaseControl> controls;
 
         public OverlayMenu()
         {
             // Green channel pulses between 180 and 255 and blue between 38 and 56, giving a
             // shifting gold tint on a full red channel.
-            bouncer = new ValueBouncer(180, 255, 5f);
-            bouncer2 = new ValueBouncer(38, 56, 2f);
+            _greenBouncer = new ValueBouncer(180, 255, 5f);
+            _blueBouncer = new ValueBouncer(38, 56, 2f);
         }
 
         public override void LoadContent(Microsoft.Xna.Framework.Content.ContentManager content)
@@ -53,11 +53,11 @@ namespace DoggyDash.Classes.Menus
             base.Update(gameTime);
             _scoreLbl.Text = "Score: " + DoggyDash.Score;
             _livesLbl.Text = "Lives: " + DoggyDash.Lives;
-            bouncer.Update(gameTime);
-            bouncer2.Update(gameTime);
+            _greenBouncer.Update(gameTime);
+            _blueBouncer.Update(gameTime);
             if (DoggyDash.Score > DoggyDash._saveManager.TopScore)
             {
-                _scoreLbl.Color = new Color(255, bouncer.GetValue(), bouncer2.GetValue());
+                _scoreLbl.Color = new Color(255, _greenBouncer.GetValue(), _blueBouncer.GetValue());
             }
             else
             {

@@ -18,24 +18,23 @@ namespace DoggyDash.Classes.Menus
     {
         private int _minValue;
         private int _maxValue;
-        private float _timeToChange;
+        private float _sweepsPerSecond;
         private float _value;
         private int _direction = 1;
 
-        public ValueBouncer(int minValue, int maxValue, float timeToChange)
+        public ValueBouncer(int minValue, int maxValue, float sweepsPerSecond)
         {
             _minValue = minValue;
             _maxValue = maxValue;
-            _timeToChange = timeToChange;
+            _sweepsPerSecond = sweepsPerSecond;
             _value = _minValue;
         }
 
         public void Update(GameTime gameTime)
         {
-            // The step is the full range times elapsed seconds times _timeToChange, so
-            // _timeToChange is sweeps per second, not seconds per sweep. Example: 180 to 255 at
-            // 5.0 moves 375 per second, so one sweep takes about 0.2 seconds.
-            _value += _direction * (_maxValue - _minValue) * (float)gameTime.ElapsedGameTime.TotalSeconds * _timeToChange;
+            // The step is the full range times elapsed seconds times _sweepsPerSecond. Example:
+            // 180 to 255 at 5.0 moves 375 per second, so one sweep takes about 0.2 seconds.
+            _value += _direction * (_maxValue - _minValue) * (float)gameTime.ElapsedGameTime.TotalSeconds * _sweepsPerSecond;
 
             // The value is allowed to pass the bound by one frame's step before reversing, and it
             // is never clamped, so GetValue can briefly return slightly below the minimum or above
@@ -71,12 +70,12 @@ namespace DoggyDash.Classes.Menus
         /// Green channel range for the new-best pulse; with red fixed at 255 this swings between
         /// orange and yellow.
         /// </summary>
-        private ValueBouncer bouncer = new ValueBouncer(180, 255, 5.0f);
+        private ValueBouncer _greenBouncer = new ValueBouncer(180, 255, 5.0f);
         /// <summary>
         /// Blue channel range for the same pulse, sweeping twice per second so it drifts out of
         /// step with the green one.
         /// </summary>
-        private ValueBouncer bouncer2 = new ValueBouncer(38, 56, 2.0f);
+        private ValueBouncer _blueBouncer = new ValueBouncer(38, 56, 2.0f);
 
         private MainMenu _mainMenu;
 
@@ -128,8 +127,8 @@ namespace DoggyDash.Classes.Menus
         {
             _displayPanel.Update(gameTime);
             _mainMenu.Update(gameTime);
-            bouncer.Update(gameTime);
-            bouncer2.Update(gameTime);
+            _greenBouncer.Update(gameTime);
+            _blueBouncer.Update(gameTime);
 
             // The panel must be positioned before the labels, since each label is stacked from the
             // panel top or from the bottom of the label above it.
@@ -160,7 +159,7 @@ namespace DoggyDash.Classes.Menus
                 _newHighScoreLabel.CenterOnPanel(_displayPanel);
                 _newHighScoreLabel.Visible = true;
 
-                _newHighScoreLabel.Color = new Color(255, bouncer.GetValue(), bouncer2.GetValue());
+                _newHighScoreLabel.Color = new Color(255, _greenBouncer.GetValue(), _blueBouncer.GetValue());
 
                 elapsedDisplayToggleTime += gameTime.ElapsedGameTime.TotalMilliseconds;
 
