@@ -58,12 +58,12 @@ namespace MonoGameUtilityLib
         {
             // The tier is chosen by viewport width, not height. Fonts stay as loaded until
             // RefreshFonts is called again, so call it after the viewport changes.
-            var height = device.Viewport.Width;
+            var width = device.Viewport.Width;
 
             // A width up to 800 loads sizes 16/32/48, up to 1080 loads 32/48/64, and anything
             // wider loads 48/64/98. Each of these sizes must exist as a content asset for the
             // prefix.
-            if (height <= 800)
+            if (width <= 800)
             {
                 SmallFont = content.Load<SpriteFont>(getFontPath(16));
 
@@ -71,7 +71,7 @@ namespace MonoGameUtilityLib
 
                 LargeFont = content.Load<SpriteFont>(getFontPath(48));
             }
-            else if (height <= 1080)
+            else if (width <= 1080)
             {
                 SmallFont = content.Load<SpriteFont>(getFontPath(32));
 

@@ -18,17 +18,17 @@ namespace MonoGameUtilityLib.GraphicsSupport
         protected List<Texture2D> _frames;
         public int _currentFrame;
         private double _elapsedMilliseconds;
-        private float _fpsTarget;
+        private float _millisecondsPerFrame;
 
         public Texture2D CurrentFrame { get; set; }
         public bool Loop { get { return _loop; } set { _loop=value; } }
         public int FrameCount { get { return _frames.Count; } }
-        public float FPSTarget { get { return _fpsTarget; } }
+        public float FPSTarget { get { return _millisecondsPerFrame; } }
 
         public void LoadContent(ContentManager contentManager,float framesPerSecond)
         {
-            // Stores milliseconds per frame, not frames per second: 20 fps gives 50 ms.
-            _fpsTarget = 1000.0f / framesPerSecond;
+            // 20 frames per second gives 50 ms.
+            _millisecondsPerFrame = 1000.0f / framesPerSecond;
             _frames = new List<Texture2D>();
             this.LoadContent(contentManager,  _frames);
             // Subclasses must add at least one texture, or indexing frame zero throws.
@@ -39,7 +39,7 @@ namespace MonoGameUtilityLib.GraphicsSupport
         public void Update(GameTime gameTime)
         {
             _elapsedMilliseconds = _elapsedMilliseconds + gameTime.ElapsedGameTime.TotalMilliseconds;
-            if (_elapsedMilliseconds >= _fpsTarget)
+            if (_elapsedMilliseconds >= _millisecondsPerFrame)
             {
                 _currentFrame++;
                 // The count resets to zero instead of keeping the overshoot, so frames drift

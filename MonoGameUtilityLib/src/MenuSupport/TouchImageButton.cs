@@ -40,8 +40,8 @@ namespace MonoGameUtilityLib.MenuSupport
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            var pixelToUse = _camera.ComputeWorldAreaToPixelRectangle(Position, Size, true);
-            spriteBatch.Draw(BackgroundImage, pixelToUse, _drawColour);
+            var pixelArea = _camera.ComputeWorldAreaToPixelRectangle(Position, Size, true);
+            spriteBatch.Draw(BackgroundImage, pixelArea, _drawColour);
         }
 
         public override void Update(GameTime gameTime)
@@ -49,12 +49,12 @@ namespace MonoGameUtilityLib.MenuSupport
             var touchDown = false;
             // Hit testing reads TouchSupporter.Me.Touches, so TouchSupporter.Update must run
             // earlier in the same frame or this sees the previous snapshot.
-            var pixelToUse = _camera.ComputeWorldAreaToPixelRectangle(Position, Size,false);
+            var pixelArea = _camera.ComputeWorldAreaToPixelRectangle(Position, Size,false);
             foreach (var aTouch in TouchSupporter.Me.Touches)
             {
                 if(aTouch.State == TouchLocationState.Moved || aTouch.State == TouchLocationState.Pressed )
                 {
-                    if( pixelToUse.Contains(aTouch.Position))
+                    if( pixelArea.Contains(aTouch.Position))
                     {
 
                         _drawColour = Color.Gray;
@@ -63,7 +63,7 @@ namespace MonoGameUtilityLib.MenuSupport
                         continue;
                     }
                 }
-                if (aTouch.State == TouchLocationState.Released && pixelToUse.Contains(aTouch.Position))
+                if (aTouch.State == TouchLocationState.Released && pixelArea.Contains(aTouch.Position))
                 {
                     // Each released touch inside the area invokes the action, so two fingers
                     // lifting together fire it twice; PressFunction must be set before this runs.
