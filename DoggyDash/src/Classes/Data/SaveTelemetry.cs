@@ -42,7 +42,7 @@ namespace DoggyDash.Classes.Data
                         request.AddParameter("Model", ContentKeys.DeviceModel);
 
                         // The response is not inspected.
-                        var result = client.Execute(request);
+                        client.Execute(request);
                     }
                     catch (Exception)
                     {
